@@ -1,0 +1,14 @@
+using System;
+using ValteMex.Orion.Common;
+using ValteMex.Orion.Core.Common.Contracts;
+
+namespace ValteMex.Orion.Core.Models.Discovery
+{
+	[Serializable]
+	public class IPAddressRange
+	{
+		public string RangeBegin { get; set; }
+
+		public string RangeEnd { get; set; }
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.Serialization;
+
+namespace ValteMex.Orion.Core.Models.Discovery
+{
+    [Serializable]
+    [DataContract(Name = "DiscoveryPluginInfo", Namespace = "http://schemas.valtemex.com/2008/Orion")]
+    public class DiscoveryPluginInfo
+    {
+        [DataMember]
+        public int ProcessingOrder { get; set; }
+        [DataMember]
+        public string PluginTypeName { get; set; }
+        [DataMember]
+        public string PluginAssemblyName { get; set; }
+        [DataMember]
+        public string ModuleName { get; set; }
+        [DataMember]
+        public string RootPath { get; set; }
+
+        public DiscoveryPluginInfo()
+        {
+            ProcessingOrder = 0;
+            PluginAssemblyName = String.Empty;
+            PluginTypeName = String.Empty;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace ValteMex.Orion.Core.Models.Discovery
+{
+    [Serializable]
+    public abstract class DiscoveryPluginJobDescriptionBase
+    {
+    }
+
+}
