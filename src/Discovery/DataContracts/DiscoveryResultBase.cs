@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using ValteMex.Common.IO;
-using ValteMex.Orion.Core.Common;
-using ValteMex.Orion.Core.Common.Contracts;
 
 namespace ValteMex.Orion.Core.Models.Discovery
 {

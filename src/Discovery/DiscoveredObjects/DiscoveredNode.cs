@@ -2,8 +2,6 @@ using System;
 using System.Net;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using SharedCredentials;
-using ValteMex.Orion.Core.Common.Contracts;
 using ValteMex.Orion.Core.Models.Enums;
 using ValteMex.Orion.Core.Models.Interfaces;
 

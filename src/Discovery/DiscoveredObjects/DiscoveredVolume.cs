@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using ValteMex.Common.Snmp;
-using ValteMex.Orion.Core.Common.Contracts;
 using ValteMex.Orion.Core.Models.Interfaces;
 
 

@@ -4,7 +4,6 @@ namespace ValteMex.Orion.Core.Models.Discovery
     using System.Collections.Generic;
     using System.Linq;
     using ValteMex.Orion.Core.Models.DiscoveredObjects;
-    using ValteMex.Orion.Core.Models.Discovery.Loggers;
     using ValteMex.Orion.Core.Models.Interfaces;
 
     /// <summary>

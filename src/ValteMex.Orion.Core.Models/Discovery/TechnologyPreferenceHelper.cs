@@ -5,10 +5,8 @@ namespace ValteMex.Orion.Core.Models.Discovery
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using ValteMex.Orion.Core.Models.DiscoveredObjects;
-    using ValteMex.Orion.Core.Models.Discovery.Loggers;
     using ValteMex.Orion.Core.Models.Enums;
     using ValteMex.Orion.Core.Models.Interfaces;
-    using ValteMex.Orion.Core.Models.SubnetScan;
     using ValteMex.Logging;
 
     /// <summary>

@@ -1,8 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
-using ValteMex.Orion.Core.Common.Contracts;
-using ValteMex.Orion.Core.Models.Actions.Targets;
-using ValteMex.Orion.Core.Models.DataConversion;
 
 namespace ValteMex.Orion.Core.Models.Actions.Contexts
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using ValteMex.Orion.Core.Common.Contracts;
 using ValteMex.Orion.Core.Models.Interfaces;
 
 

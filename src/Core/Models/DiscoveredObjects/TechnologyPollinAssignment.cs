@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using ValteMex.Orion.Core.Common.Contracts;
 
 namespace ValteMex.Orion.Core.Models.Technology
 {

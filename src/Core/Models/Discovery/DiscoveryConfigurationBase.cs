@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using ValteMex.Orion.Core.Common.Contracts;
 
 namespace ValteMex.Orion.Core.Models.Discovery
 {

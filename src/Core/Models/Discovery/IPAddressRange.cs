@@ -1,6 +1,5 @@
 using System;
 using ValteMex.Orion.Common;
-using ValteMex.Orion.Core.Common.Contracts;
 
 namespace ValteMex.Orion.Core.Models.Discovery
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using ValteMex.Orion.Core.Common.Contracts;
-using ValteMex.Orion.Core.Models.DataConversion;
 using ValteMex.Orion.Core.Models.Discovery;
 using ValteMex.Logging;
 

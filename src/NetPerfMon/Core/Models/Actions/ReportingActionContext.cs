@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
-using ValteMex.Orion.Core.Common.Contracts;
-using ValteMex.Orion.Core.Models.Actions.ExecutionData;
-using ValteMex.Orion.Core.Models.Actions.Targets;
-using ValteMex.Orion.Core.Models.DataConversion;
 
 namespace ValteMex.Orion.Core.Models.Actions.Contexts
 {

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using ValteMex.Orion.Core.Common.PluginInterfaces;
 using ValteMex.Orion.Core.Models.Interfaces;
 using ValteMex.Orion.Core.Strings;
 

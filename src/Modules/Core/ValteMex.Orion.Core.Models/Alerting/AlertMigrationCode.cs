@@ -1,0 +1,7 @@
+namespace ValteMex.Orion.Core.Models.Alerting
+{
+    public enum AlertMigrationCode
+    {
+        Success = 0
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.Serialization;
+using ValteMex.Orion.Core.Models.Interfaces;
+using ValteMex.Orion.Core.Strings;
+
+namespace ValteMex.Orion.Core.Models.DiscoveredObjects
+{
+    [Serializable]
+    [DataContract(Name = "L2", Namespace = "http://schemas.valtemex.com/2008/Orion")]
+    public class DiscoveredLayer2 : DiscoveredObjectBase, IDiscoveredObjectWithIcon, IDiscoveredObjectTreeOrder, IDiscoveredObjectWithTechnology
+    {
+        public DiscoveredLayer2()
+        {
+            ParentNodeId = 0;
+        }
+
+        public DiscoveredLayer2(DiscoveredLayer2 obj) : base(obj)
+        {
+            ParentNodeId = obj.ParentNodeId;
+        }
+
+        [DataMember(Name = "PID")]
+        public Int32 ParentNodeId { get; set; }
+        
+        public override bool IsRootObject
+        {
+            get { return false; }
+        }
+
+        public override bool IsListedAsResource
+        {
+            get { return true; }
+        }
+
+        public override bool IsChildOf(IDiscoveredObject parent)
+        {
+            return (parent is DiscoveredNode) && ((DiscoveredNode)parent).NodeID == ParentNodeId;
+        }
+
+        public override string DisplayName
+        {
+            get { return Resources.LIBCODE_TM0_19; }
+        }
+
+        public string Icon
+        {
+            get { return "/Orion/images/TopologyItems/icon_direct.png"; }
+        }
+
+        public int DisplayOrder
+        {
+            get { return 100; }
+        }
+
+        public string TechnologyPollingID
+        {
+            get { return "Core.Topology.L2"; }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValteMex.Orion.Core.Models.Interfaces
+{
+    public interface IDiscoveredObjectTreeOrder
+    {
+        int DisplayOrder { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValteMex.Orion.Core.Models.Interfaces
+{
+    public interface IDiscoveredObjectWithIcon
+    {
+        string Icon { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValteMex.Orion.Core.Models.Interfaces
+{
+    public interface IDiscoveredObjectWithTechnology
+    {
+        string TechnologyPollingID { get; }
+    }
+}
