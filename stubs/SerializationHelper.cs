@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Xml;
@@ -25,7 +26,8 @@ namespace ValteMex.Orion.Common
         {
             return new DataContractSerializer(type, new DataContractSerializerSettings
             {
-                KnownTypes = knownTypes,
+                // a known type that could not be resolved is handed in as null: skip it
+                KnownTypes = knownTypes.Where(type => type != null),
                 PreserveObjectReferences = preserveObjectReferences
             });
         }
