@@ -78,7 +78,7 @@ namespace ValteMex.Orion.Core.Models.Discovery
                         break;
             }
                 
-                return (taskCount + (this.HopNumber * this.TotalElementCount));
+                return (taskCount + (this.HopNumber * (this.TotalElementCount * 10)));
             }
         }
 
