@@ -27,7 +27,7 @@ namespace ValteMex.Orion.Common
             return new DataContractSerializer(type, new DataContractSerializerSettings
             {
                 // a known type that could not be resolved is handed in as null: skip it
-                KnownTypes = knownTypes.Where(type => type != null),
+                KnownTypes = knownTypes.Where(knownType => knownType != null),
                 PreserveObjectReferences = preserveObjectReferences
             });
         }
@@ -107,7 +107,7 @@ namespace ValteMex.Orion.Common
             var output = new StringBuilder();
             using (var writer = XmlWriter.Create(output, new XmlWriterSettings { OmitXmlDeclaration = true, CheckCharacters = false }))
             {
-                CreateSerializer(obj.GetType(), knownTypes, preserveObjectReferences).WriteObject(writer, obj);
+                ToXml(writer, obj, knownTypes, preserveObjectReferences);
             }
             return output.ToString();
         }

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
-using System.Xml;
 using System.Xml.Serialization;
 using ValteMex.Orion.Core.Models.Actions;
 using ValteMex.Orion.Core.Models.Actions.Contexts;
@@ -121,13 +120,7 @@ namespace ValteMex.Orion.Core.Models.Tests
 
         private static T RoundTrip<T>(T graph)
         {
-            var serializer = new DataContractSerializer(typeof(T));
-            using (var stream = new MemoryStream())
-            {
-                serializer.WriteObject(stream, graph);
-                stream.Position = 0;
-                return (T)serializer.ReadObject(stream);
-            }
+            return DiscoveredObjectTreeTests.Deserialize<T>(DiscoveredObjectTreeTests.Serialize(graph));
         }
 
         [Fact]

@@ -97,21 +97,21 @@ namespace ValteMex.Orion.Core.Models.Tests
             Assert.Empty(tree.SelectionTypes);
         }
 
-        private static string Serialize(object graph)
+        internal static string Serialize<T>(T graph, params Type[] knownTypes)
         {
             var output = new StringBuilder();
             using (var writer = XmlWriter.Create(output))
             {
-                new DataContractSerializer(graph.GetType()).WriteObject(writer, graph);
+                new DataContractSerializer(typeof(T), knownTypes).WriteObject(writer, graph);
             }
             return output.ToString();
         }
 
-        private static T Deserialize<T>(string xml)
+        internal static T Deserialize<T>(string xml, params Type[] knownTypes)
         {
             using (var reader = XmlReader.Create(new StringReader(xml)))
             {
-                return (T)new DataContractSerializer(typeof(T)).ReadObject(reader);
+                return (T)new DataContractSerializer(typeof(T), knownTypes).ReadObject(reader);
             }
         }
 

@@ -131,16 +131,8 @@ namespace ValteMex.Orion.Core.Models.Tests
 
         private static T RoundTrip<T>(T graph, Func<string, string> edit)
         {
-            var serializer = new DataContractSerializer(typeof(T), new[] { typeof(SnmpCredentialsV2), typeof(SnmpCredentialsV3) });
-            var output = new StringBuilder();
-            using (var writer = XmlWriter.Create(output))
-            {
-                serializer.WriteObject(writer, graph);
-            }
-            using (var reader = XmlReader.Create(new StringReader(edit(output.ToString()))))
-            {
-                return (T)serializer.ReadObject(reader);
-            }
+            var credentialTypes = new[] { typeof(SnmpCredentialsV2), typeof(SnmpCredentialsV3) };
+            return DiscoveredObjectTreeTests.Deserialize<T>(edit(DiscoveredObjectTreeTests.Serialize(graph, credentialTypes)), credentialTypes);
         }
 
         private static string RemoveElement(string xml, string name)
