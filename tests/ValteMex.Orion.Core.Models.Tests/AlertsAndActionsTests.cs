@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using ValteMex.Orion.Core.Models.Actions;
 using ValteMex.Orion.Core.Models.Actions.Contexts;
