@@ -92,6 +92,7 @@ namespace ValteMex.Orion.Core.Models.Tests
     <AlertActions>
       <AlertAction ActionDefID='a1' AlertDefID='1f0c' TriggerAction='True' ActionType='EMAIL' Title='Mail admin' SortOrder='1' Parameter1='admin@example.com' />
       <AlertAction ActionDefID='a2' AlertDefID='1f0c' TriggerAction='false' ActionType='LOG' Title='Log reset' SortOrder='2' />
+      <AlertAction ActionDefID='a3' AlertDefID='1f0c' ActionType='PAGE' Title='Page on call' SortOrder='3' />
     </AlertActions>
   </AlertDefinition>
   <AlertDefinition AlertDefID='2e0d' AlertName='Node down' ExecuteInterval='60' />
@@ -108,7 +109,7 @@ namespace ValteMex.Orion.Core.Models.Tests
             Assert.True(cpu.EnabledBool);
             Assert.False(cpu.NotifyEnabledBool);
             Assert.Equal(new[] { 120, 300, 60 }, new[] { cpu.ExecuteIntervalTimeSpan, cpu.TriggerSustainedTimeSpan, cpu.ResetSustainedTimeSpan }.Select(t => (int)t.TotalSeconds));
-            Assert.Equal(new[] { true, false }, cpu.AlertActions.AlertAction.Select(a => a.TriggerActionBool));
+            Assert.Equal(new[] { true, false, true }, cpu.AlertActions.AlertAction.Select(a => a.TriggerActionBool));
             Assert.Equal("admin@example.com", cpu.AlertActions.AlertAction[0].Parameter1);
             Assert.Equal(2, cpu.AlertActions.AlertAction[1].SortOrder);
             var down = list.AlertDefinition[1];

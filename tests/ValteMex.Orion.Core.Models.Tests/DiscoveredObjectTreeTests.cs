@@ -147,6 +147,30 @@ namespace ValteMex.Orion.Core.Models.Tests
         }
 
         [Fact]
+        public void Tree_ReadXml_StopsAtItsOwnEndElement()
+        {
+            var node = new DiscoveredNode { NodeID = 1, SysName = "router" };
+            var output = new StringBuilder();
+            using (var writer = XmlWriter.Create(output))
+            {
+                writer.WriteStartElement("message");
+                writer.WriteStartElement("tree");
+                new DiscoveredObjectTree(new[] { node }, Groups(), SelectionTypes()).WriteXml(writer);
+                writer.WriteEndElement();
+                writer.WriteElementString("note", "after");
+                writer.WriteEndElement();
+            }
+            var reader = XmlReader.Create(new StringReader(output.ToString()));
+            reader.ReadStartElement("message");
+            var tree = new DiscoveredObjectTree(new IDiscoveredObject[0], Groups(), SelectionTypes());
+
+            tree.ReadXml(reader);
+
+            Assert.Equal("router", Assert.Single(tree.RootObjects).DisplayName);
+            Assert.Equal("after", reader.ReadElementContentAsString("note", string.Empty));
+        }
+
+        [Fact]
         public void GroupDefinition_RoundTripsAndRefusesTypeThatIsNotAGroup()
         {
             var id = Guid.NewGuid();

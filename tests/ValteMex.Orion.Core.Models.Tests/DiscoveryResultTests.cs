@@ -78,7 +78,7 @@ namespace ValteMex.Orion.Core.Models.Tests
         {
             var result = CreateResult();
             result.DiscoveredNodes[1].IsSelected = false;
-            result.DiscoveredNodes.Add(new DiscoveredNode { NodeID = 3 });
+            result.DiscoveredNodes.Add(new DiscoveredNode { NodeID = 3, IgnoredNodeId = 30 });
             result.DiscoveredVolumes.Add(new DiscoveredVolume { DiscoveredNodeID = 1, VolumeIndex = 2, IsSelected = false });
             result.DiscoveredVolumes.Add(new DiscoveredVolume { DiscoveredNodeID = 2, VolumeIndex = 1 });
             result.DiscoveredPollers.Add(new DiscoveredPoller { NetObjectID = 2, NetObjectType = "V", PollerType = "V.Status.SNMP.Generic" });
@@ -86,6 +86,7 @@ namespace ValteMex.Orion.Core.Models.Tests
             var filtered = (CoreDiscoveryPluginResult)result.GetFilteredPluginResult();
 
             Assert.Equal(new[] { 1, 3 }, filtered.DiscoveredNodes.Select(n => n.NodeID));
+            Assert.Equal(30, filtered.DiscoveredNodes[1].IgnoredNodeId);
             var volume = Assert.Single(filtered.DiscoveredVolumes);
             Assert.Equal(1, volume.VolumeIndex);
             Assert.DoesNotContain(filtered.DiscoveredPollers, p => p.NetObjectType == "N" && p.NetObjectID == 2);

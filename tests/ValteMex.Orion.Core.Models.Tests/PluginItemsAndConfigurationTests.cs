@@ -79,13 +79,25 @@ namespace ValteMex.Orion.Core.Models.Tests
         }
 
         [Fact]
+        public void PluginItems_ReadFromAReaderStopAtTheirOwnEndElement()
+        {
+            var xml = CreateItems().ToXml();
+            var reader = XmlReader.Create(new StringReader("<message>" + xml.Substring(xml.IndexOf("?>") + 2) + "<note>after</note></message>"));
+            reader.ReadStartElement("message");
+
+            AssertSameResult(new DiscoveryPluginItems<DiscoveryPluginResultBase>(reader));
+            Assert.Equal("after", reader.ReadElementContentAsString("note", string.Empty));
+        }
+
+        [Fact]
         public void PluginItems_StringConstructorStripsCharactersXmlCannotHold()
         {
-            var xml = CreateItems().ToXml().Replace(">router<", ">rou\u0001ter\u0019<");
+            var xml = CreateItems().ToXml().Replace(">router<", ">rou\u0001ter\u0019<").Replace(">switch<", ">sw\u00fd\u00fe\u00ffitch<");
 
             var items = new DiscoveryPluginItems<DiscoveryPluginResultBase>(xml);
 
             Assert.Equal("router", ((CoreDiscoveryPluginResult)items[0]).DiscoveredNodes[0].SysName);
+            Assert.Equal("sw\u00fd\u00fe\u00ffitch", ((CoreDiscoveryPluginResult)items[0]).DiscoveredNodes[1].SysName);
             Assert.Empty(new DiscoveryPluginItems<DiscoveryPluginResultBase>(string.Empty));
         }
 
@@ -98,6 +110,8 @@ namespace ValteMex.Orion.Core.Models.Tests
             var xml = items.ToXml().Replace(retired.FullName + "," + retired.Assembly.GetName().Name, "Gone.RetiredPluginResult,Gone");
 
             AssertSameResult(new DiscoveryPluginItems<DiscoveryPluginResultBase>(XmlReader.Create(new StringReader(xml))));
+            var unusedType = CreateItems().ToXml().Replace("</ArrayOfstring>", "<string>Gone.RetiredPluginResult,Gone</string></ArrayOfstring>");
+            AssertSameResult(new DiscoveryPluginItems<DiscoveryPluginResultBase>(XmlReader.Create(new StringReader(unusedType))));
         }
 
         [Fact]
@@ -202,6 +216,8 @@ namespace ValteMex.Orion.Core.Models.Tests
             var snmp = new SnmpProtocol();
 
             Assert.Equal(new IDiscoveredProtocol[] { snmp, icmp, wmi }, helper.OrderProtocols(new IDiscoveredProtocol[] { wmi, icmp, snmp }));
+            var secondIcmp = new IcmpProtocol();
+            Assert.Equal(new IDiscoveredProtocol[] { snmp, icmp, secondIcmp }, helper.OrderProtocols(new IDiscoveredProtocol[] { icmp, secondIcmp, snmp }));
         }
     }
 }

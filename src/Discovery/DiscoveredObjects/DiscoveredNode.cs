@@ -104,6 +104,7 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
         {
             ProfileID = node.ProfileID;
             OrionNodeId = node.OrionNodeId;
+            IgnoredNodeId = node.IgnoredNodeId;
             NodeID = node.NodeID;
             IP = node.IP;
             HostName = node.HostName;

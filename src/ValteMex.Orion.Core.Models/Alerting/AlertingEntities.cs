@@ -52,7 +52,7 @@ namespace ValteMex.Orion.Core.Models.Alerting
         {
             get
             {
-                return TriggerAction.Equals("true", StringComparison.OrdinalIgnoreCase);
+                return (TriggerAction ?? "true").Equals("true", StringComparison.OrdinalIgnoreCase);
             }
         }
 

@@ -167,7 +167,7 @@ namespace ValteMex.Orion.Core.Models.Discovery
                         newString.Append(c);
                     }
                 }
-                else if ((c < (char) 253 && c > (char) 31) || c == '\t' || c == '\n' || c == '\r')
+                else if (c > (char) 31 || c == '\t' || c == '\n' || c == '\r')
                 {
                     newString.Append(c);
                 }
@@ -202,8 +202,9 @@ namespace ValteMex.Orion.Core.Models.Discovery
             HashSet<string> unknownTypes = new HashSet<string>(StringComparer.Ordinal);
             List<Type> knowTypes = new List<Type>();
             reader.MoveToContent();
+            int depth = reader.Depth;
 
-            while (reader.Read())
+            while (reader.Read() && reader.Depth > depth)
             {
                 if (reader.NodeType != XmlNodeType.Element)
                 {
@@ -259,13 +260,13 @@ namespace ValteMex.Orion.Core.Models.Discovery
                             .Union(
                                 from text in doc.Root.DescendantNodes().OfType<XText>()
                                 select new {text, space = (from parent in text.Ancestors()
-                                                           select parent.Attribute("{xml}space")).FirstOrDefault()}
+                                                           select parent.Attribute(XNamespace.Xml + "space")).FirstOrDefault(space => space != null)}
                                 into pair
                                 where pair.space == null || pair.space.Value != "preserve"
                                 where string.IsNullOrWhiteSpace(pair.text.Value)
                                 select pair.text);
 
-                    //When such nodes are found, remove them from the document and deserialize the rest.
+                    //When such nodes are found, remove them from the document; then deserialize the rest.
                     var unknownNodeList = unknownElementsAndUnknowTexts.ToList();
                     if (unknownNodeList.Count > 0)
                     {
@@ -273,11 +274,16 @@ namespace ValteMex.Orion.Core.Models.Discovery
                         {
                             unknownNode.Remove();
                         }
-                        pluginItems = ValteMex.Orion.Common.SerializationHelper.FromXmlReader<List<T>>(doc.Root.CreateReader(), knowTypes);
-                        continue;
                     }
+                    pluginItems = ValteMex.Orion.Common.SerializationHelper.FromXmlReader<List<T>>(doc.Root.CreateReader(), knowTypes);
+                    continue;
                 }
                 pluginItems = ValteMex.Orion.Common.SerializationHelper.FromXmlReader<List<T>>(reader, knowTypes);
+            }
+
+            if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+            {
+                reader.ReadEndElement();
             }
         }
 

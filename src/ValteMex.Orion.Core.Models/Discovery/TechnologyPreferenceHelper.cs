@@ -50,7 +50,7 @@ namespace ValteMex.Orion.Core.Models.Discovery
         /// <returns>ordered list of protocols</returns>
         public List<IDiscoveredProtocol> OrderProtocols(IEnumerable<IDiscoveredProtocol> protocolsToOrder)
         {
-            var sortedProtocols = new SortedDictionary<int, IDiscoveredProtocol>();
+            var sortedProtocols = new List<KeyValuePair<int, IDiscoveredProtocol>>();
             var notSortedProtocols = new List<IDiscoveredProtocol>();
 
             protocolsToOrder.ToList().ForEach(p =>
@@ -62,11 +62,11 @@ namespace ValteMex.Orion.Core.Models.Discovery
                     }
                     else
                     {
-                        sortedProtocols.Add(this.protocols[pType], p);
+                        sortedProtocols.Add(new KeyValuePair<int, IDiscoveredProtocol>(this.protocols[pType], p));
                     }
                 });
 
-            var ordered = sortedProtocols.Values.ToList();
+            var ordered = sortedProtocols.OrderBy(pair => pair.Key).Select(pair => pair.Value).ToList();
             ordered.AddRange(notSortedProtocols);
 
             return ordered;

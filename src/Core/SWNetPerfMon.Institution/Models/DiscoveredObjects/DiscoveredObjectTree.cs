@@ -259,7 +259,8 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
         {
             var knownTypes = new List<Type>();
             reader.MoveToContent();
-            while(reader.Read())
+            var depth = reader.Depth;
+            while(reader.Read() && reader.Depth > depth)
             {
                 if(reader.NodeType == XmlNodeType.Element && reader.Name == "knownTypes")
                 {
@@ -283,6 +284,9 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
                     SelectionTypes = SerializationHelper.FromXmlReader<List<ISelectionType>>(reader, knownTypes);
                 }
             }
+
+            if(reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+                reader.ReadEndElement();
         }
 
         /// <summary>
