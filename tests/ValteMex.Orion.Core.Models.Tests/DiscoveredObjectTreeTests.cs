@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Xml;
+using System.Xml.Serialization;
 using ValteMex.Orion.Core.Models.DiscoveredObjects;
 using ValteMex.Orion.Core.Models.Discovery;
 using ValteMex.Orion.Core.Models.Interfaces;
@@ -181,6 +182,11 @@ namespace ValteMex.Orion.Core.Models.Tests
 
             Assert.Equal(id, read.GroupID);
             Assert.Equal("Imported", read.Group.DisplayName);
+            var serializer = new XmlSerializer(typeof(List<DiscoveryItemGroupDefinition>));
+            var output = new StringWriter();
+            serializer.Serialize(output, new List<DiscoveryItemGroupDefinition> { definition, definition });
+            var list = (List<DiscoveryItemGroupDefinition>)serializer.Deserialize(new StringReader(output.ToString()));
+            Assert.Equal(new[] { id, id }, list.Select(d => d.GroupID));
             var wrongType = xml.Replace(typeof(ScheduledImportGroup).FullName + "," + typeof(ScheduledImportGroup).Assembly.GetName().Name,
                 typeof(DiscoveredNode).FullName + "," + typeof(DiscoveredNode).Assembly.GetName().Name);
             Assert.Contains("is not a valid group type", Assert.Throws<SerializationException>(() => Deserialize<DiscoveryItemGroupDefinition>(wrongType)).Message);

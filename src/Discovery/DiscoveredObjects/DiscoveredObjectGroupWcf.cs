@@ -59,7 +59,8 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
 			var knownTypes = new List<Type>();
 
 			reader.MoveToContent();
-			while (reader.Read())
+			var depth = reader.Depth;
+			while (reader.Read() && reader.Depth > depth)
 			{
 				if (reader.NodeType == XmlNodeType.Element && reader.Name == "knownTypes")
 				{
@@ -76,6 +77,9 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
 					Group = objects[0];
 				}
 			}
+
+			if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+				reader.ReadEndElement();
 		}
 
 		private static Type ResolveKnownType(string assemblyQualifiedName)
