@@ -54,6 +54,7 @@ namespace ValteMex.Orion.Core.Models.Credentials
         {
             get
             {
+                authenticationLevel = SnmpAuthenticationLevel.NoAuthNoPriv;
                 switch (AuthenticationType)
                 {
                     case SNMPv3AuthType.None:
