@@ -200,7 +200,7 @@ namespace ValteMex.Orion.Core.Models.Discovery
         public void ReadXml(XmlReader reader)
         {
             HashSet<string> unknownTypes = new HashSet<string>(StringComparer.Ordinal);
-            List<Type> knowTypes = new List<Type>();
+            List<Type> knownTypes = new List<Type>();
             reader.MoveToContent();
             int depth = reader.Depth;
 
@@ -233,7 +233,7 @@ namespace ValteMex.Orion.Core.Models.Discovery
                         }
                         else
                         {
-                            knowTypes.Add(type);
+                            knownTypes.Add(type);
                         }
                     }
                 }
@@ -251,11 +251,11 @@ namespace ValteMex.Orion.Core.Models.Discovery
                         continue;
                     }
 
-                    var knowTypeElements = doc.Root.Descendants().Where(element => element.Parent != null);
-                    var unknownTypesElements = knowTypeElements.Where(element => element.Attributes().Any(attr => attr.Name.LocalName == "type" && unknownTypes.Contains(attr.Value.Split(':').Last())));
+                    var descendantElements = doc.Root.Descendants().Where(element => element.Parent != null);
+                    var unknownTypesElements = descendantElements.Where(element => element.Attributes().Any(attr => attr.Name.LocalName == "type" && unknownTypes.Contains(attr.Value.Split(':').Last())));
 
                     //Strip elements of unknown types and whitespace-only text that is not marked to be preserved.
-                    var unknownElementsAndUnknowTexts =
+                    var unknownElementsAndBlankTexts =
                         unknownTypesElements.Select(element => element as XNode)
                             .Union(
                                 from text in doc.Root.DescendantNodes().OfType<XText>()
@@ -267,7 +267,7 @@ namespace ValteMex.Orion.Core.Models.Discovery
                                 select pair.text);
 
                     //When such nodes are found, remove them from the document; then deserialize the rest.
-                    var unknownNodeList = unknownElementsAndUnknowTexts.ToList();
+                    var unknownNodeList = unknownElementsAndBlankTexts.ToList();
                     if (unknownNodeList.Count > 0)
                     {
                         foreach (var unknownNode in unknownNodeList)
@@ -275,10 +275,10 @@ namespace ValteMex.Orion.Core.Models.Discovery
                             unknownNode.Remove();
                         }
                     }
-                    pluginItems = ValteMex.Orion.Common.SerializationHelper.FromXmlReader<List<T>>(doc.Root.CreateReader(), knowTypes);
+                    pluginItems = ValteMex.Orion.Common.SerializationHelper.FromXmlReader<List<T>>(doc.Root.CreateReader(), knownTypes);
                     continue;
                 }
-                pluginItems = ValteMex.Orion.Common.SerializationHelper.FromXmlReader<List<T>>(reader, knowTypes);
+                pluginItems = ValteMex.Orion.Common.SerializationHelper.FromXmlReader<List<T>>(reader, knownTypes);
             }
 
             if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)

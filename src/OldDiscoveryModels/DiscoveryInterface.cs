@@ -125,7 +125,7 @@ namespace ValteMex.Orion.Core.Models.OldDiscoveryModels
         /// <returns>interface caption</returns>
         public static string GetInterfaceCaption(string ifDescription, string ifName, string ifAlias)
         {
-		    string capition = "?";
+		    string caption = "?";
 		    bool match = false;
             
             if (!string.IsNullOrEmpty(ifName) && 
@@ -136,31 +136,31 @@ namespace ValteMex.Orion.Core.Models.OldDiscoveryModels
 
             if (match)
 		    {
-                capition = string.Format(RES.LIBCODE_DP0_1, ifName, string.IsNullOrEmpty(ifAlias) ? ifDescription : ifAlias);
+                caption = string.Format(RES.LIBCODE_DP0_1, ifName, string.IsNullOrEmpty(ifAlias) ? ifDescription : ifAlias);
             }
 		    else
             {
-        		capition = ifDescription;
+        		caption = ifDescription;
                 if (!string.IsNullOrEmpty(ifAlias))
                 {
-                    capition += " · " + ifAlias;
+                    caption += " · " + ifAlias;
                 }
                 else if (!string.IsNullOrEmpty(ifName))
                 {
-                    if (!string.IsNullOrEmpty(capition))
+                    if (!string.IsNullOrEmpty(caption))
                     {
                         // avoid caption duplication in cases
                         // like "ge-1/2/3 - ge-0/0/0"
                         // "GigaEthernet  0/1 - GigaEthernet-0/1"
-                        if (capition != ifName && capition.Replace(" ", string.Empty).Trim().ToUpper() != ifName.Replace("-", string.Empty).Trim().ToUpper())
+                        if (caption != ifName && caption.Replace(" ", string.Empty).Trim().ToUpper() != ifName.Replace("-", string.Empty).Trim().ToUpper())
                         {
-                            capition += $" - {ifName}";
+                            caption += $" - {ifName}";
                         }
                     }
-                    else capition = ifName;
+                    else caption = ifName;
                 }
             }
-            return capition;
+            return caption;
         }
 	}
 }
