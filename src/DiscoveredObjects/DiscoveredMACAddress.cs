@@ -57,9 +57,7 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
             {
                 return false;
             }
-            var nodeID = discoveredNode.NodeID;
-
-            return (nodeID == DiscoveredNodeID);
+            return discoveredNode.NodeID == DiscoveredNodeID;
         }
 
         /// <summary>

@@ -108,8 +108,7 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
             
             foreach (var discoveredObject in leafs)
             {
-                var obj = discoveredObject;
-                List<IDiscoveredObject> candidates = nextObjectsToProcess.Where(o => o.IsChildOf(obj)).ToList();
+                List<IDiscoveredObject> candidates = nextObjectsToProcess.Where(o => o.IsChildOf(discoveredObject)).ToList();
                 List<IDiscoveredObjectGroup> myGroups = new List<IDiscoveredObjectGroup>();
 
                 // find all groups that need to go into the new discoveredObject parent group
@@ -140,7 +139,7 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
                             }
 
                             grp.Children.Add(leaf);
-                            (leaf).Parent = (DiscoveredObjectBase)grp;
+                            leaf.Parent = (DiscoveredObjectBase)grp;
                             // when done, add it for construction
                             processedObjects.Add(leaf);
                             // signalize that the object processing is done
@@ -156,7 +155,7 @@ namespace ValteMex.Orion.Core.Models.DiscoveredObjects
                             (discoveredObject as DiscoveredObjectBase).InitChildren();
                         }
                         discoveredObject.Children.Add(leaf);
-                        (leaf).Parent = discoveredObject;
+                        leaf.Parent = discoveredObject;
                         processedObjects.Add(leaf);
                     }
 

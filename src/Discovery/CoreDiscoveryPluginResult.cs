@@ -81,12 +81,11 @@ namespace ValteMex.Orion.Core.Models.Discovery
 			{
 				foreach (var feature in knownObjects)
 				{
-					var featureOfThisNode = feature;
-					if (DiscoveredPollers.Any(p => p.NetObjectID == node.NodeID && featureOfThisNode.PollerTypes.Any(q => q == p.PollerType)))
+					if (DiscoveredPollers.Any(p => p.NetObjectID == node.NodeID && feature.PollerTypes.Any(q => q == p.PollerType)))
 					{
-						if (DiscoveredFeature.FirstOrDefault(p => p.ParentNodeId == node.NodeID && p.GetType() == featureOfThisNode.GetType()) == null)
+						if (DiscoveredFeature.FirstOrDefault(p => p.ParentNodeId == node.NodeID && p.GetType() == feature.GetType()) == null)
 						{
-							var newObj = featureOfThisNode.Clone();
+							var newObj = feature.Clone();
 							newObj.ParentNodeId = node.NodeID;
 							DiscoveredFeature.Add(newObj);
 						}
@@ -211,7 +210,7 @@ namespace ValteMex.Orion.Core.Models.Discovery
 						&& (p.PollerType.StartsWith("N.Topology_Layer3.", StringComparison.OrdinalIgnoreCase)
 						|| p.PollerType.StartsWith("N.Topology_Layer3_IpRouting.", StringComparison.OrdinalIgnoreCase))).Iterate(p => p.IsSelected = l3.IsSelected);
 			}
-			managedPluginResult.DiscoveredPollers.RemoveAll(p => p.NetObjectType == "N" && !validNodes.ContainsKey(p.NetObjectID));
+			managedPluginResult.DiscoveredPollers.RemoveAll(p => p.NetObjectType == DiscoveredPoller.DiscoveredNodeNetObjectType && !validNodes.ContainsKey(p.NetObjectID));
 			managedPluginResult.DiscoveredMACAddresses.RemoveAll(m => !validNodes.ContainsKey(m.DiscoveredNodeID));
 			managedPluginResult.DiscoveredVlans.RemoveAll(v => !validNodes.ContainsKey(v.ParentNodeId));
 

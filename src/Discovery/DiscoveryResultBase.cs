@@ -45,7 +45,7 @@ namespace ValteMex.Orion.Core.Models.Discovery
 			{
 				dataContractSerializer.WriteObject(stream, this);
 				stream.Seek(0L, System.IO.SeekOrigin.Begin);
-				return (dataContractSerializer.ReadObject(stream)) as DiscoveryResultBase;
+				return dataContractSerializer.ReadObject(stream) as DiscoveryResultBase;
 			}
 		}
 	}

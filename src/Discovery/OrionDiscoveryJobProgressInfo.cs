@@ -65,16 +65,16 @@ namespace ValteMex.Orion.Core.Models.Discovery
                 switch (this.Status.Phase)
                 {
                     case DiscoveryPhase.Detection:
-                        taskCount = Convert.ToInt32((this.ProcessedElementCount * this.detectionLength));
+                        taskCount = this.ProcessedElementCount * this.detectionLength;
                         break;
                     case DiscoveryPhase.Inventory:
                         // some objects hit detection phase_^, so calculate detection progress for them
-                        taskCount = Convert.ToInt32(((this.ProcessedElementCount * this.inventoryLength) + (this.TotalElementCount * this.detectionLength)));
+                        taskCount = (this.ProcessedElementCount * this.inventoryLength) + (this.TotalElementCount * this.detectionLength);
                         break;
                     case DiscoveryPhase.Processing:
                         
                         // some objects completed inventory phase, so calculate inventory progress for them
-                        taskCount = Convert.ToInt32(((this.ProcessedElementCount * this.processingLength) + (this.TotalElementCount * (this.detectionLength + this.inventoryLength))));
+                        taskCount = (this.ProcessedElementCount * this.processingLength) + (this.TotalElementCount * (this.detectionLength + this.inventoryLength));
                         break;
             }
                 

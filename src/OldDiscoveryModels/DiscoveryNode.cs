@@ -138,7 +138,7 @@ namespace ValteMex.Orion.Core.Models.OldDiscoveryModels
             NodeResult = node.NodeResult;
         }
 
-                public DiscoveryNode Clone()
+        public DiscoveryNode Clone()
         {
             return (DiscoveryNode) ObjectHelper.CreateClone(this);
         }
